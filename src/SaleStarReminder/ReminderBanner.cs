@@ -32,7 +32,7 @@ internal sealed class ReminderBanner : MonoBehaviour {
             : "You have a Sale Star: save it for a better chest!", subline);
     }
 
-    // The subline, when there is one, goes under the line in smaller type.
+    // Shows the line, with the subline under it in smaller type when there is one.
     public void ShowMock(string line, string subline) {
         label.text = subline == null ? line : line + "\n<size=75%>" + subline + "</size>";
         gameObject.SetActive(true);
