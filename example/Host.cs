@@ -5,7 +5,7 @@ using TMPro;
 using UnityEngine;
 using static RoR2.DLC2Content.Items;
 
-// The host's part: the plug-in on BepInEx's object, a player holding a Sale Star, a HUD, and frames.
+// The host's part: the plug-in on BepInEx's object, a player with a Sale Star, a HUD, frames.
 public sealed class Host {
     public readonly GameObject Manager = new GameObject("BepInEx_Manager");
     public readonly LocalUser User = new LocalUser();
@@ -27,7 +27,7 @@ public sealed class Host {
         Hud = NewHud();
     }
 
-    // The game raises the event for each HUD, split-screen ones too.
+    // The game raises the event for each HUD, split-screen too.
     public HUD NewHud() {
         HUD hud = new GameObject("HUD").AddComponent<HUD>();
         hud.mainContainer = new GameObject("MainContainer");
@@ -52,13 +52,11 @@ public sealed class Host {
         return banner ? banner.text : null;
     }
 
-    // A star is spent, the chest given opens, and a frame runs.
-    public string Spend(PurchaseInteraction opened = null) {
+    // Spends a star, opens the chest given, runs a frame.
+    public string Spend(PurchaseInteraction opened) {
         Inventory.RemoveItem(LowerPricedChests);
         Inventory.GiveItem(LowerPricedChestsConsumed);
-        if (opened) {
-            opened.available = false;
-        }
+        opened.available = false;
         return Frame();
     }
 }

@@ -1,4 +1,4 @@
-// Runs the host with Risk of Options and three chests, printing the banner at each step.
+// Runs the host with Risk of Options and three chests, printing the banner.
 using System;
 using BepInEx.Bootstrap;
 using RoR2;

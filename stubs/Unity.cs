@@ -43,10 +43,7 @@ namespace UnityEngine {
 
         public T AddComponent<T>() where T : Component, new() {
             T component = new T { gameObject = this };
-            if (component is Transform replacement) {
-                components.Remove(transform);
-                transform = replacement;
-            }
+            transform = component as Transform ?? transform;
             components.Add(component);
             Call(component, "Awake");
             return component;

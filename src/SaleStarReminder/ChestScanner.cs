@@ -5,7 +5,7 @@ using RoR2;
 namespace SaleStarReminder;
 
 /// <summary>
-/// Keeps the chests on the stage that a Sale Star could still go on.
+/// The chests on the stage a Sale Star could still go on.
 /// </summary>
 internal sealed class ChestScanner {
     private readonly List<PurchaseInteraction> chests = new List<PurchaseInteraction>();
@@ -22,7 +22,7 @@ internal sealed class ChestScanner {
         }
     }
 
-    // The highest tier other than the given chest; on a tie the first found stays.
+    // Highest tier but the given chest; on a tie the first found stays.
     public PurchaseInteraction GetBestExcluding(PurchaseInteraction excluded) {
         PurchaseInteraction best = null;
         foreach (PurchaseInteraction chest in chests) {
@@ -37,7 +37,7 @@ internal sealed class ChestScanner {
         return Language.GetString(chest.displayNameToken);
     }
 
-    // Every purchasable, then the player's stars and what a scan finds.
+    // Every purchasable, then the stars and what a scan finds.
     public static void DumpAll(Inventory inventory, CharacterBody body) {
         foreach (PurchaseInteraction chest in InstanceTracker.GetInstancesList<PurchaseInteraction>()) {
             SaleStarReminderPlugin.Log.LogInfo($"{chest.gameObject.name}: {chest.displayNameToken} \"{GetDisplayName(chest)}\""

@@ -6,7 +6,7 @@ using System.Linq;
 namespace SaleStarReminder;
 
 /// <summary>
-/// The lines that mock a Sale Star spent on a small chest, read from MockLines.txt by section.
+/// Lines mocking a star spent on a small chest, from MockLines.txt.
 /// </summary>
 internal static class MockLines {
     private static readonly List<(string Section, string Line)> Lines = new List<(string, string)>();
@@ -22,7 +22,7 @@ internal static class MockLines {
         string section = null;
         foreach (string raw in File.ReadAllLines(path)) {
             string line = raw.Trim();
-            // A [header] opens a section; blank lines and # comments are skipped.
+            // A [header] opens a section; blanks and # comments are skipped.
             if (line.StartsWith("[")) {
                 section = line.Trim('[', ']');
             } else if (line.Length > 0 && !line.StartsWith("#")) {
@@ -39,7 +39,7 @@ internal static class MockLines {
         return Pick("better", vulgar)?.Replace("{chest}", chestName);
     }
 
-    // A random line of the section, or of its vulgar part too when allowed; null when there is none.
+    // A random line of the section, or its vulgar part too; null when none.
     private static string Pick(string section, bool vulgar) {
         List<string> pool = Lines.Where(l => l.Section == section || vulgar && l.Section == section + " vulgar")
             .Select(l => l.Line).ToList();

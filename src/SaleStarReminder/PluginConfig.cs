@@ -13,13 +13,13 @@ internal sealed class PluginConfig {
     public readonly ConfigEntry<KeyboardShortcut> DumpChestsKey;
 
     public PluginConfig(ConfigFile config) {
-        ShowReminder = config.Bind("Reminder", "ShowReminder", true, "Remind while you hold a Sale Star.");
+        ShowReminder = config.Bind("Reminder", "ShowReminder", true, "Remind while holding a Sale Star.");
         ShowMostValuableChest = config.Bind("Reminder", "ShowMostValuableChest", true, "Name the best chest.");
         MockSmallChest = config.Bind("Mock", "MockSmallChest", true, "Mock a star spent on a small chest.");
         MockIncludeVulgar = config.Bind("Mock", "MockIncludeVulgar", false, "Allow vulgar mock lines.");
         MockDurationSeconds = config.Bind("Mock", "MockDurationSeconds", 5f, "Seconds the mock shows.");
-        DebugLogging = config.Bind("Debug", "DebugLogging", false, "Log star use and allow the dump key.");
-        DebugAlwaysShow = config.Bind("Debug", "DebugAlwaysShow", false, "Remind even without a star.");
+        DebugLogging = config.Bind("Debug", "DebugLogging", false, "Log star use; allow the dump key.");
+        DebugAlwaysShow = config.Bind("Debug", "DebugAlwaysShow", false, "Remind without a star.");
         DumpChestsKey = config.Bind("Debug", "DumpChestsKey", new KeyboardShortcut(KeyCode.F8), "Logs all chests.");
     }
 }

@@ -5,14 +5,14 @@ using UnityEngine;
 namespace SaleStarReminder;
 
 /// <summary>
-/// The text at the top of the HUD that shows the reminder, the warning or the mock.
+/// Text at the top of the HUD: the reminder, the warning or the mock.
 /// </summary>
 internal sealed class ReminderBanner : MonoBehaviour {
     private TextMeshProUGUI label;
 
-    // Builds the banner, hidden, under the HUD's main container.
+    // A hidden banner under the HUD's main container.
     public static ReminderBanner Create(HUD hud) {
-        GameObject root = new GameObject("SaleStarReminderBanner");
+        GameObject root = new GameObject("SaleStarBanner");
         RectTransform rect = root.AddComponent<RectTransform>();
         rect.SetParent(hud.mainContainer.transform, false);
         // Top centre, clear of the game's HUD corners.
@@ -28,11 +28,11 @@ internal sealed class ReminderBanner : MonoBehaviour {
     }
 
     public void ShowReminder(string subline, bool warn) {
-        ShowMock(warn ? "<color=#FF5050>Careful: that chest would waste your Sale Star!</color>"
+        ShowMock(warn ? "<color=#FF5050>Careful: that would waste your Sale Star!</color>"
             : "You have a Sale Star: save it for a better chest!", subline);
     }
 
-    // Shows the line, with the subline under it in smaller type when there is one.
+    // Shows the line, and any subline under it in smaller type.
     public void ShowMock(string line, string subline) {
         label.text = subline == null ? line : line + "\n<size=75%>" + subline + "</size>";
         gameObject.SetActive(true);

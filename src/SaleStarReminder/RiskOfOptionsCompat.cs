@@ -8,12 +8,12 @@ using RiskOfOptions.Options;
 namespace SaleStarReminder;
 
 /// <summary>
-/// Puts the settings into Risk of Options' menu when that mod is installed.
+/// Puts the settings into Risk of Options' menu.
 /// </summary>
 internal static class RiskOfOptionsCompat {
     public static bool Enabled => Chainloader.PluginInfos.ContainsKey("com.rune580.riskofoptions");
 
-    // Not inlined, so Risk of Options' types load only when the mod is there.
+    // Not inlined, so Risk of Options loads only when installed.
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void Register(PluginConfig settings) {
         ConfigEntry<bool>[] switches = {

@@ -13,7 +13,7 @@ using static SaleStarReminder.SaleStarReminderPlugin;
 
 namespace SaleStarReminder.Tests;
 
-// Runs the plug-in as the example's host joins it, on a fresh stage each time.
+// Runs the plug-in through the example's host, on a fresh stage each time.
 public sealed class PluginTests {
     private const string Reminder = "You have a Sale Star";
     private readonly StringWriter log = new StringWriter();
@@ -113,13 +113,24 @@ public sealed class PluginTests {
     }
 
     [Fact]
+    public void MockLines_VulgarOnlyWithSwitchAndNoneWithoutFile() {
+        string dir = Directory.CreateTempSubdirectory().FullName;
+        MockLines.Load(dir);
+        Assert.Null(MockLines.PickSmallChest(true));
+        File.WriteAllText(dir + "/MockLines.txt", "[small vulgar]\nrude");
+        MockLines.Load(dir);
+        Assert.Null(MockLines.PickSmallChest(false));
+        Assert.Equal("rude", MockLines.PickSmallChest(true));
+    }
+
+    [Fact]
     public void StarUse_LoggedAndBlamedOnChestAimedAtWithinGrace() {
         Settings.DebugLogging.Value = true;
         host.Inventory.GiveItem(LowerPricedChests);
         Chest("GOLDCHEST_NAME");
         PurchaseInteraction small = Chest("CHEST1_NAME");
         LookAway(small, 1.6f);
-        host.Spend();
+        host.Spend(Chest("CHEST2_NAME"));
         Assert.Contains("no recently aimed-at chest to blame", Logged);
         LookAway(small, 1.4f);
         host.Spend(small);
