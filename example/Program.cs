@@ -2,8 +2,8 @@
 using System;
 using BepInEx.Bootstrap;
 using RoR2;
-using static Host;
 using UnityEngine;
+using static Host;
 using static SaleStarReminder.SaleStarReminderPlugin;
 
 Chainloader.PluginInfos["com.rune580.riskofoptions"] = null;
