@@ -15,7 +15,7 @@ internal sealed class ReminderBanner : MonoBehaviour {
         GameObject root = new GameObject("SaleStarBanner");
         RectTransform rect = root.AddComponent<RectTransform>();
         rect.SetParent(hud.mainContainer.transform, false);
-        // Top centre, clear of the game's HUD corners.
+        // Top centre of the screen.
         rect.anchorMin = rect.anchorMax = new Vector2(0.5f, 1f);
         rect.anchoredPosition = new Vector2(0f, -80f);
         rect.sizeDelta = new Vector2(1000f, 100f);

@@ -29,7 +29,7 @@ public sealed class PluginTests {
         host = new Host();
     }
 
-    // Aims at the chest for a frame, then looks away for some seconds.
+    // Aims at the chest for a frame, then looks away.
     private void LookAway(PurchaseInteraction chest, float seconds) {
         host.Driver.currentInteractable = chest.gameObject;
         host.Frame();
@@ -73,8 +73,10 @@ public sealed class PluginTests {
         Assert.StartsWith(Reminder, host.Frame());
         Settings.ShowReminder.Value = false;
         Assert.Null(host.Frame());
+        Settings.ShowReminder.Value = true;
         host.Inventory.RemoveItem(LowerPricedChests);
-        Settings.DebugAlwaysShow.Value = Settings.ShowReminder.Value = true;
+        Assert.Null(host.Frame());
+        Settings.DebugAlwaysShow.Value = true;
         Assert.StartsWith(Reminder, host.Frame());
     }
 
