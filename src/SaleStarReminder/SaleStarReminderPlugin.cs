@@ -1,6 +1,5 @@
 using System.IO;
 using BepInEx;
-using BepInEx.Configuration;
 using BepInEx.Logging;
 using RoR2;
 using RoR2.UI;
@@ -42,8 +41,7 @@ namespace SaleStarReminder {
                 return;
             }
 
-            KeyboardShortcut dumpKey = Settings.DumpChestsKey.Value;
-            if (!dumpKey.IsDown()) {
+            if (!Settings.DumpChestsKey.Value.IsDown()) {
                 return;
             }
 
